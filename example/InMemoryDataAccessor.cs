@@ -65,9 +65,13 @@ namespace Melrinix.Common.Abstractions.Example
         public void UpdateRange(IEnumerable<T> models) => Stage(models, Update);
 
         /// <summary>
-        /// A soft delete: on save the record's Deleted flag is set.
+        /// A soft delete: on save the stored record with the model's id is flagged Deleted.
         /// </summary>
-        public void Remove(T model) => _staged.Add(() => model.Deleted = true);
+        public void Remove(T model) => _staged.Add(() =>
+        {
+            var record = _records.Find(x => x.Id == model.Id);
+            record.Deleted = true;
+        });
 
         public void RemoveRange(IEnumerable<T> models) => Stage(models, Remove);
 
